@@ -4,13 +4,13 @@ using System.IO;
 
   public class RecursiveFileProcessor
   {
-    public static void Main()
+    public static void Main(string[] cmdArgs)
     {
       int topK = 100;
       Heap topWords = new Heap(topK);
       Hashtable allWords = new Hashtable();
       string[] args = new string[1];
-      args[0] = @"C:\Users\exampleuser\Desktop\Capstone\460data\bbc";
+      args[0] = cmdArgs.Length > 0 ? cmdArgs[0] : @"C:\Users\exampleuser\Desktop\Capstone\460data\bbc";
       
       foreach(string path in args)
         {
@@ -40,7 +40,7 @@ using System.IO;
         Node newNode = new Node(key,num);
         topWords.Insert(newNode);
       }
-      topWords.recordHeap();
+      topWords.recordHeap(cmdArgs.Length > 1 ? cmdArgs[1] : @"C:\Users\exampleuser\Desktop\Capstone\TagCloudGenerator1\bin\Debug\test.txt");
     }
 
     // Process all files in the directory passed in, recurse on any directories
@@ -199,9 +199,9 @@ using System.IO;
      }
 	                       
      
-     public void recordHeap()
+     public void recordHeap(string fileName)
 	{
-	  System.IO.StreamWriter file = new System.IO.StreamWriter(@"C:\Users\exampleuser\Desktop\Capstone\TagCloudGenerator1\bin\Debug\test.txt");
+	  System.IO.StreamWriter file = new System.IO.StreamWriter(fileName);
 	   for(int i = 0; i<this.amount; i++) { file.WriteLine(heapArray[i].getWord() + " " + heapArray[i].getCnt());}
            file.Close();
 
