@@ -51,6 +51,7 @@ public class RecursiveFileProcessorTests : IDisposable
     Assert.Contains("HARBOUR 300", expected);
     Assert.Contains("Processed file '" + Path.Combine(dir, "top.txt") + "'.", console);
     Assert.Contains("Processed file '" + Path.Combine(sub, "sub.txt") + "'.", console);
+    Assert.Matches("DISPLAY STARTS HERE\n(.+\n)*HARBOUR 300\n(.+\n)*DISPLAY ENDS HERE", console);
   }
 
   [Fact]
@@ -80,7 +81,7 @@ public class RecursiveFileProcessorTests : IDisposable
   [Fact]
   public void CheckWordRules()
   {
-    string markup = "<B>", digit = "ABC1", stop = "THE", inside = "W.IN,", alone = "...", dot = "WIN.";
+    string markup = "<B>", digit = "ABC1", stop = "THE", inside = "W.IN,", alone = "...", dot = "WIN.", bang = "WIN!";
     Assert.False(RecursiveFileProcessor.checkWord(ref markup));
     Assert.False(RecursiveFileProcessor.checkWord(ref digit));
     Assert.False(RecursiveFileProcessor.checkWord(ref stop));
@@ -88,5 +89,7 @@ public class RecursiveFileProcessorTests : IDisposable
     Assert.False(RecursiveFileProcessor.checkWord(ref alone));
     Assert.True(RecursiveFileProcessor.checkWord(ref dot));
     Assert.Equal("WIN", dot);
+    Assert.True(RecursiveFileProcessor.checkWord(ref bang));
+    Assert.Equal("WIN", bang);
   }
 }

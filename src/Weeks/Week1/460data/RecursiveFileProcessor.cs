@@ -41,6 +41,7 @@ using System.IO;
         topWords.Insert(newNode);
       }
       topWords.recordHeap(cmdArgs.Length > 1 ? cmdArgs[1] : @"C:\Users\exampleuser\Desktop\Capstone\TagCloudGenerator1\bin\Debug\test.txt");
+      topWords.DisplayHeap();
     }
 
     // Process all files in the directory passed in, recurse on any directories
@@ -105,7 +106,7 @@ using System.IO;
         
          if(word.Contains(".")||word.Contains("?")||word.Contains("\"")||word.Contains(",")||word.Contains(";")||word.Contains("'")||word.Contains("!")) 
 		{ 
-		   char[] charsToTrim = { '.', '?', '\'','"',',',';'};
+		   char[] charsToTrim = { '.', '?', '\'','"',',',';','!'};
 		   word = word.Trim(charsToTrim);
 		   if(word.Contains(".")||word.Contains("?")||word.Contains("\"")||word.Contains(",")||word.Contains(";")||word.Contains("'")) {return false;}
 	           else
