@@ -81,10 +81,11 @@ public class RecursiveFileProcessorTests : IDisposable
   [Fact]
   public void CheckWordRules()
   {
-    string markup = "<B>", digit = "ABC1", stop = "THE", inside = "W.IN,", alone = "...", dot = "WIN.", bang = "WIN!";
+    string markup = "<B>", digit = "ABC1", stop = "THE", stopComma = "THE,", inside = "W.IN,", alone = "...", dot = "WIN.", bang = "WIN!";
     Assert.False(RecursiveFileProcessor.checkWord(ref markup));
     Assert.False(RecursiveFileProcessor.checkWord(ref digit));
     Assert.False(RecursiveFileProcessor.checkWord(ref stop));
+    Assert.False(RecursiveFileProcessor.checkWord(ref stopComma));
     Assert.False(RecursiveFileProcessor.checkWord(ref inside));
     Assert.False(RecursiveFileProcessor.checkWord(ref alone));
     Assert.True(RecursiveFileProcessor.checkWord(ref dot));

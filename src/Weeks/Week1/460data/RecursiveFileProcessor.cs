@@ -119,7 +119,6 @@ using System.IO;
 		    if(word == "DOC" || word == "CVPID" ||word=="VAR")
 			{ return false;}
 		
-		    return true;
 
 		   }
 		}       
