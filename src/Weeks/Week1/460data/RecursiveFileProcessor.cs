@@ -31,10 +31,8 @@ using System.IO;
         }
       
       
-      System.Collections.ICollection keyColl = allWords.Keys;
-      System.Collections.ICollection valueColl = allWords.Values;
      
-      foreach(string key in keyColl)
+      foreach(string key in allWords.Keys)
       {
         int num = int.Parse(allWords[key].ToString()); 
         Node newNode = new Node(key,num);
